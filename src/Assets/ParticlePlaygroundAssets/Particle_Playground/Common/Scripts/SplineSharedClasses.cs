@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace PlaygroundSplines {
+	public enum BezierControlPointMode {
+		Aligned,
+		Mirrored,
+		Free
+	}
+}

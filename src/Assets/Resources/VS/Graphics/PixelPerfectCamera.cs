@@ -1,0 +1,9 @@
+ using UnityEngine;
+
+public struct PixelCameraZoom
+{
+    public string zoomName;
+    public float orthoSize;
+    public float xExtension;
+    public float yExtension;
+}
