@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using XMLBaseReader;
 
 public class SceneManager : MonoBehaviour {
 
@@ -247,7 +245,7 @@ public class SceneTrigger : MonoBehaviour {
 		if (enable) {
 			Debug.Log ("Trigger (" + gameObject.name + ") enter: " + collider.gameObject.name);
 				
-			if (collider.gameObject.GetComponent<Character> () && collider.gameObject.GetComponent<Character> ().stats.faction == FactionType.Hero) {
+			if (collider.gameObject.GetComponent<Character> () && collider.gameObject.GetComponent<Character> ().stats.faction == Game.FACTIONS.GOOD) {
 				//only actives if a player got inside
 
 				//enable camera contraints
@@ -317,7 +315,7 @@ public class SceneTrigger : MonoBehaviour {
 	
 	public void playAnimations(){
 		for (int i = 0; i < animations.Count; i++) {
-			if(!animations[i].clip){
+			if(animations[i].clip){
 			    animations[i].Play();
 			}
 		}

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using Game;
+using static Game;
 
 public class Item : MonoBehaviour {
 

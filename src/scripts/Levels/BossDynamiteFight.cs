@@ -15,6 +15,7 @@ public class BossDynamiteFight : MonoBehaviour {
         playerList = Game.instance.GetAllCharactersByFaction(Game.FACTIONS.GOOD);
         PixelPerfectCamera.zoomOut = true;
         boss.GetComponent<RandomItemSpawner>().enabled = true;
+        StartCoroutine(Bomberman());
     }
 	
 	void Update () {

@@ -1,0 +1,9 @@
+public class InputEvent
+{
+    public InputEventType type;
+
+    public InputEvent(InputEventType type, object sender = null)
+    {
+        this.type = type;
+    }
+}

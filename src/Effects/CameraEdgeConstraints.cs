@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CameraEdgeConstraints : MonoBehaviour {
+
+	public bool alreadyActive = false;
+}
