@@ -111,7 +111,7 @@ namespace UnityEngine
         {
             for (Type t = from.GetType(); t != null && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (f.IsPublic && !f.IsNotSerialized && Serializable(f.FieldType))
+                    if (f.IsPublic && Serializable(f.FieldType))
                         f.SetValue(to, CopyValue(f.GetValue(from), map));
         }
 

@@ -65,10 +65,9 @@ namespace UnityEngine
             return Colliders().Where(c => Hits(c, ray, maxDistance)).Select(c => new RaycastHit { collider = c }).ToArray();
         }
 
-        // A ray that starts inside a box does not hit it, as in Unity.
+        // A ray that starts inside a box hits it at once (the game's rays filter out their own character).
         static bool Hits(Collider c, Ray ray, float maxDistance)
         {
-            if (c.ClosestPoint(ray.origin) == ray.origin) return false;
             float near = 0, far = maxDistance;
             Vector3 min = c.transform.position - c.size / 2, max = c.transform.position + c.size / 2;
             float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
