@@ -178,7 +178,7 @@ public static class Scenes
         go.AddComponent<StateMachine>();
         go.AddComponent<T>();
         CharacterView view = go.AddComponent<CharacterView>();
-        view.characterCollider = Box(go, Vector3.one, false);
+        view.characterCollider = Box(go, new Vector3(1, 1, 2), false);
         view.agent = go.AddComponent<NavMeshAgent>();
         view.audio = go.AddComponent<AudioSource>();
         view.hands.Add(new CharacterHand { id = "right", trackPosition = new Vector2(12, 18), trackSort = 1 });
@@ -193,7 +193,7 @@ public static class Scenes
         foreach (AttackDefinition attack in attacks)
             view.animator.animations.Add(Animation(attack.animations[0].animation, 4));
 
-        Vector3[] slots = { new Vector3(-1.2f, 0, 0), new Vector3(1.2f, 0, 0), new Vector3(-3, 0, 1.5f), new Vector3(3, 0, -1.5f) };
+        Vector3[] slots = { new Vector3(-0.9f, 0, 0), new Vector3(0.9f, 0, 0), new Vector3(-3, 0, 1.5f), new Vector3(3, 0, -1.5f) };
         for (int i = 0; i < slots.Length; i++)
             Go("slot" + i, position + slots[i], go.transform).AddComponent<CharacterSlot>().external = i >= 2;
         return character;
