@@ -42,10 +42,10 @@ public class EffectJobTests
         Assert.True(pixels.pixelWidth > 2);
 
         Start("firstLevel_FINAL");
-        Transform sprite = Find<Character>("Bud").view.sprite.transform;
-        Hold("D", 7);
+        Character bud = Find<Character>("Bud");
+        Hold("D", 8);
         Frames(5);
-        Assert.Equal(sprite.position.x * 20, Mathf.Floor(sprite.position.x * 20 + 0.001f), 2);
+        Assert.Equal(Mathf.Floor(bud.transform.position.x * 20) / 20, bud.view.sprite.transform.position.x, 3);
 
         Material metal = Find<Renderer>("sheriffStar").materials[0];
         float first = metal.GetFloat("_Metallic");
