@@ -13,8 +13,6 @@ namespace UnityEngine
         public static Vector2 zero { get { return new Vector2(0, 0); } }
 
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-        public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-        public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ")"; }
     }
 
     public struct Vector3
@@ -105,7 +103,7 @@ namespace UnityEngine
     {
         float[] m;
 
-        public float this[int row, int column] { get { return m == null ? 0 : m[row * 4 + column]; } }
+        float this[int row, int column] { get { return m == null ? 0 : m[row * 4 + column]; } }
 
         public static Matrix4x4 TRS(Vector3 position, Quaternion rotation, Vector3 scale)
         {

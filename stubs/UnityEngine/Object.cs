@@ -55,7 +55,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? ((Component)target).gameObject;
-            go.transform.root.gameObject.keep = true;
+            go.keep = true;
         }
 
         public static Object FindObjectOfType(Type type) { return Host.SceneComponents(type).FirstOrDefault(); }

@@ -124,7 +124,11 @@ namespace UnityEngine
 
         public bool isPlaying { get; private set; }
 
-        public void Play() { isPlaying = true; }
+        public void Play()
+        {
+            isPlaying = true;
+            Host.Print("webcam " + devices[0].name + " plays");
+        }
     }
 
     public class TextMesh : Component
