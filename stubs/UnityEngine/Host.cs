@@ -44,7 +44,7 @@ namespace UnityEngine
         public static bool quit { get; internal set; }
 
         /// <summary>Starts afresh: no objects, time at zero, no keys held, the same random numbers; then builds the scene.</summary>
-        public static void Start(string sceneName, int seed = 1)
+        public static void Start(string sceneName)
         {
             foreach (GameObject go in objects.ToList()) go.DestroyNow();
             timers.Clear();
@@ -54,7 +54,7 @@ namespace UnityEngine
             quit = false;
             Time.Reset();
             Input.Reset();
-            Random.state = new System.Random(seed);
+            Random.state = new System.Random(1);
             Load(sceneName);
         }
 

@@ -24,8 +24,7 @@ public class GUITutorialGroup : MonoBehaviour
 
     void Update()
     {
-        if (_target != null)
-            transform.position = _target.position + offset;
+        transform.position = _target.position + offset;
     }
 
     void Hide()
