@@ -82,8 +82,14 @@ namespace UnityEngine
 
         public void SendMessage(string methodName)
         {
+            Message(methodName);
+        }
+
+        // A message to every enabled behaviour on this object: OnTriggerEnter, OnCollisionEnter, OnRenderImage, ...
+        internal void Message(string methodName, params object[] args)
+        {
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
-                if (b.isLive) b.Call(methodName);
+                if (b.isLive) b.Call(methodName, args);
         }
 
         internal void RemoveComponent(Component c)

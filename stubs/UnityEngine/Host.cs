@@ -135,8 +135,7 @@ namespace UnityEngine
             RunTimers();
             foreach (MonoBehaviour b in Live()) if (b.started && b.isLive) b.Call("LateUpdate");
             foreach (Camera camera in SceneComponents(typeof(Camera)).Cast<Camera>().Where(c => c.enabled).ToList())
-                foreach (MonoBehaviour b in camera.gameObject.components.OfType<MonoBehaviour>().ToList())
-                    if (b.isLive) b.Call("OnRenderImage", camera.targetTexture, null);
+                camera.gameObject.Message("OnRenderImage", camera.targetTexture, null);
             foreach (Object o in destroyQueue.ToList()) Object.DestroyImmediate(o);
             destroyQueue.Clear();
             if (_sceneToLoad != null)

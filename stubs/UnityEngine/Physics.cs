@@ -110,13 +110,13 @@ namespace UnityEngine
                     if (_touching.Contains((a, b))) continue;
                     if (a.isTrigger || b.isTrigger)
                     {
-                        Send(a, "OnTriggerEnter", b);
-                        Send(b, "OnTriggerEnter", a);
+                        a.gameObject.Message("OnTriggerEnter", b);
+                        b.gameObject.Message("OnTriggerEnter", a);
                     }
                     else if (Falling(a) | Falling(b))
                     {
-                        Send(a, "OnCollisionEnter", new Collision { collider = b });
-                        Send(b, "OnCollisionEnter", new Collision { collider = a });
+                        a.gameObject.Message("OnCollisionEnter", new Collision { collider = b });
+                        b.gameObject.Message("OnCollisionEnter", new Collision { collider = a });
                     }
                 }
             _touching = touching;
@@ -128,12 +128,6 @@ namespace UnityEngine
             if (rb == null || rb.isKinematic) return false;
             rb.velocity = Vector3.zero;
             return true;
-        }
-
-        static void Send(Collider c, string message, object argument)
-        {
-            foreach (MonoBehaviour b in c.gameObject.components.OfType<MonoBehaviour>().ToList())
-                if (b.isLive) b.Call(message, argument);
         }
     }
 
