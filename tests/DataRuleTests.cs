@@ -16,6 +16,8 @@ public class DataRuleTests
         var search = AITask.Create<AITask_SearchAndAttack>(foe.controller);
         var heroes = new List<Character> { bud, terence };
         Assert.Equal(bud, search.FindTheNearestCharacter(heroes));
+        AITask.Create<AITask_Wait>(foe.controller).Update();
+        Assert.True(foe.controller.moveDirection.x > 0);
 
         bud.slots[0].SetCharacter(terence);
         bud.slots[1].SetCharacter(terence);

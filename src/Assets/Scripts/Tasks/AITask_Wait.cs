@@ -19,7 +19,7 @@ public class AITask_Wait : AITask
         }
         addvector.Normalize();
 
-        MoveToFreeArea(myCharacter.transform.position - (addvector * 10f));
+        MoveToFreeArea(myCharacter.transform.position + (addvector * 10f));
 
         Debug.Log("-----------------------------WAIT");
     }
