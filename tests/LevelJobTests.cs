@@ -196,6 +196,15 @@ public class LevelJobTests
         boss.stats.health = 0;
         Frames(3);
         Assert.Equal("Credits", Host.scene);
+
+        Start("firstLevel_FINAL");
+        Find<Character>("Terence").gameObject.SetActive(false);
+        Game.instance.SomethingIsChanged();
+        Frames(1);
+        Find<Character>("Bud").transform.position = new Vector3(45, 0.5f, 0);
+        Frames(240);
+        Assert.Equal(0, Host.errors);
+        Assert.True(Object.FindObjectsOfType<ItemTnt>().Length > 1);
     }
 
     [Fact]
