@@ -147,7 +147,9 @@ public class LevelJobTests
     public void SaloonMinigame_SlapsThrowEnemiesOutOfTheWindows_ThenFiveMore_AndItEnds()
     {
         Start("firstLevel_FINAL");
-        Character bud = Find<Character>("Bud");
+        Character bud = Find<Character>("Bud"), terence = Find<Character>("Terence");
+        terence.ChangeController<CharacterCommander>();
+        float z = terence.transform.position.z;
         Trigger("toSaloon").enable = true;
         Frames(2);
         bud.transform.position = GameObject.Find("saloon").transform.position;
@@ -164,6 +166,7 @@ public class LevelJobTests
         Assert.False(PixelPerfectCamera.zoomOut);
         Assert.True(Trigger("endMinigameSaloon").enable);
         Assert.True(Printed("--->HIT GROUND"));
+        Assert.Equal(z, terence.transform.position.z);
     }
 
     [Fact]

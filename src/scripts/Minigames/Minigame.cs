@@ -68,7 +68,9 @@ public class Minigame : MonoBehaviour {
         for (int i = 0; i < playerList.Count; i++) {
             playerList[i].controller.state = CharacterCommander.COMMANDERSTATE.beatEmUp;
             playerList[i].stateMachine.SetState(CharacterStateType.IDLE);
-            playerList[i].transform.position = new Vector3(playerList[i].transform.position.x, playerList[i].transform.position.y, playerList[i].transform.position.z - 3);
+            if (playerList[i].stateMachine.MinigameState.minigame == this) {
+                playerList[i].transform.position = new Vector3(playerList[i].transform.position.x, playerList[i].transform.position.y, playerList[i].transform.position.z - 3);
+            }
         }
 
         this.enabled = false;
