@@ -108,6 +108,7 @@ public class LevelJobTests
         Assert.Contains(Object.FindObjectsOfType<TextMesh>(), t => t.text.StartsWith("Questi erano"));
         Assert.Equal(CharacterStateType.DIALOGUE, bud.stateMachine.CurrentState.StateType);
         Assert.Null(GameObject.Find("GUIPlayer1"));
+        Assert.Null(GameObject.Find("cameraEdges"));
 
         Tap("R");
         Assert.Equal("1", view.currentSentence);
@@ -123,6 +124,7 @@ public class LevelJobTests
         Frames(3 * 60 + 5);
         Assert.NotEqual(Dialogueview.DialogueStatus.PLAYING, view.status);
         Assert.NotNull(GameObject.Find("GUIPlayer1"));
+        Assert.NotNull(GameObject.Find("cameraEdges"));
     }
 
     [Fact]

@@ -143,7 +143,7 @@ public class PixelPerfectCamera : MonoBehaviour {
 		ppCamera.orthographicSize = Mathf.Lerp(ppCamera.orthographicSize, targetZoom, 5f * Time.deltaTime);
 		if (Mathf.Abs(ppCamera.orthographicSize - targetZoom) < 0.01f) {
 			ppCamera.orthographicSize = targetZoom;
-			if (state != _oldState && edgeConstraints != null && edgeConstraints.alreadyActive) {
+			if (edgeConstraints != null && !edgeConstraints.gameObject.activeSelf && !edgeConstraints.alreadyActive) {
 				edgeConstraints.gameObject.SetActive(true);
 			}
 		}
