@@ -33,7 +33,7 @@ public class BossDynamiteFight : MonoBehaviour {
     }
 
     void ThrowBomb() {
-        bombSpawnPos = playerList[Random.Range(0, playerList.Count)].transform.position; // piazza la bomba sotto a uno dei due players scelto random
+        bombSpawnPos = playerList[Random.Range(0, playerList.Count)].transform.position; // piazza la bomba sotto a uno dei players presenti scelto random
         bombSpawnPos.y += 10;
         Instantiate(bomb, bombSpawnPos, Quaternion.identity);
     }
