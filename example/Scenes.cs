@@ -386,7 +386,7 @@ public static class Scenes
 
     static Collider Box(GameObject go, Vector3 size, bool trigger)
     {
-        Collider box = go.AddComponent<Collider>();
+        BoxCollider box = go.AddComponent<BoxCollider>();
         box.size = size;
         box.isTrigger = trigger;
         return box;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics and navigation (not Unity's code), plain: a collider is a box around its
+// Stand-in for Unity's physics and navigation (not Unity's code), plain: a collider is a box (BoxCollider) around its
 // transform; raycasts and sphere overlaps test those boxes; triggers get OnTriggerEnter when a pair begins to
 // overlap; a non-kinematic Rigidbody falls, takes forces and stops at the first collider it touches.
 // NavMesh paths are straight lines.
@@ -8,23 +8,28 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class Collider : Component
+    public abstract class Collider : Component
     {
         public bool enabled = true;
         public bool isTrigger;
-        public Vector3 size = Vector3.one;
+        internal Vector3 Size => ((BoxCollider)this).size;
 
         internal bool Overlaps(Collider other)
         {
-            Vector3 d = transform.position - other.transform.position, s = (size + other.size) / 2;
+            Vector3 d = transform.position - other.transform.position, s = (Size + other.Size) / 2;
             return Math.Abs(d.x) < s.x && Math.Abs(d.y) < s.y && Math.Abs(d.z) < s.z;
         }
 
         internal Vector3 ClosestPoint(Vector3 p)
         {
-            Vector3 min = transform.position - size / 2, max = transform.position + size / 2;
+            Vector3 min = transform.position - Size / 2, max = transform.position + Size / 2;
             return new Vector3(Math.Clamp(p.x, min.x, max.x), Math.Clamp(p.y, min.y, max.y), Math.Clamp(p.z, min.z, max.z));
         }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 size = Vector3.one;
     }
 
     public enum RigidbodyConstraints { None = 0, FreezeRotation = 112 }
@@ -69,7 +74,7 @@ namespace UnityEngine
         static bool Hits(Collider c, Ray ray, float maxDistance)
         {
             float near = 0, far = maxDistance;
-            Vector3 min = c.transform.position - c.size / 2, max = c.transform.position + c.size / 2;
+            Vector3 min = c.transform.position - c.Size / 2, max = c.transform.position + c.Size / 2;
             float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
             float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
             for (int i = 0; i < 3; i++)
