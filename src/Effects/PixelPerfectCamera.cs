@@ -78,15 +78,15 @@ public class PixelPerfectCamera : MonoBehaviour {
 
 			break;
 			case DIRECTORSTATE.dialogue:
-			DialogueSentence theSentich = Dialogueview.Instance.GetCurrentSentence();
-			if (theSentich == null) {
+			DialogueSentence sentence = Dialogueview.Instance.GetCurrentSentence();
+			if (sentence == null) {
 				state = DIRECTORSTATE.followMidPoint;
 			}else{
 			
-				switch(theSentich.cameraType){
+				switch(sentence.cameraType){
 
 				case "zoom":
-					GameObject character = GameObject.Find(theSentich.character);
+					GameObject character = GameObject.Find(sentence.character);
 					if (character != null) {
 						Vector3 targetPosition = character.transform.position;
 						targetPosition.y = transform.position.y;

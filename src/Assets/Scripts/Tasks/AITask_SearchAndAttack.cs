@@ -196,7 +196,7 @@ public class AITask_SearchAndAttack : AITask
         return targetCharacter;
     }
 
-    public Character FindTheNearestCharacter(List<Character> characterList, bool exernalSlots = false)
+    public Character FindTheNearestCharacter(List<Character> characterList, bool externalSlots = false)
     {
         //Find Nearest Character
         float nearestCharacter = float.MaxValue;
@@ -204,7 +204,7 @@ public class AITask_SearchAndAttack : AITask
 
         foreach (var item in characterList)
         {
-            if (item.HasAllSlotsFull(exernalSlots))
+            if (item.HasAllSlotsFull(externalSlots))
                 continue;
 
             if (item.IsInactive())
@@ -223,29 +223,29 @@ public class AITask_SearchAndAttack : AITask
         return targetCharacter;
     }
 
-    public CharacterSlot FindTheNearestFreeSlot(Character target, Vector3 position, bool exernalSlots = false)
+    public CharacterSlot FindTheNearestFreeSlot(Character target, Vector3 position, bool externalSlots = false)
     {
         //Find Nearest Slot
         float nearestSlot = float.MaxValue;
         CharacterSlot targetSlot = null;
 
-        int boostIsDownCounterSimbolically = 1;
+        int distanceFactor = 1;
 
         int counter = 0;
         foreach (var slot in target.slots)
         {
             counter++;
             if (counter > 2)
-                boostIsDownCounterSimbolically = 200;
+                distanceFactor = 200;
 
             if (slot.isFull)
                 continue;
 
-            if (!exernalSlots && slot.external)
+            if (!externalSlots && slot.external)
                 continue;
 
 
-            float distance = Vector3.SqrMagnitude(slot.transform.position - position) * boostIsDownCounterSimbolically;
+            float distance = Vector3.SqrMagnitude(slot.transform.position - position) * distanceFactor;
 
             if (distance < nearestSlot)
             {

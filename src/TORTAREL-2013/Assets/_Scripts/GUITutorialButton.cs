@@ -8,8 +8,8 @@ public class GUITutorialButton : MonoBehaviour
     public TextMesh keyText;
     public string keyString;
 
-    Vector3 _keyTextPostionUp = new Vector3(0.019f, 0.110f, -0.07f);
-    Vector3 _keyTextPostionDown = new Vector3(0.019f, -0.076f, -0.07f);
+    Vector3 _keyTextPositionUp = new Vector3(0.019f, 0.110f, -0.07f);
+    Vector3 _keyTextPositionDown = new Vector3(0.019f, -0.076f, -0.07f);
 
 
     void Start()
@@ -36,7 +36,7 @@ public class GUITutorialButton : MonoBehaviour
     {
         if (keyText != null)
         { 
-            keyText.transform.localPosition = spriteAnimator.spriteRenderer.sprite.name.Contains("up") ? _keyTextPostionUp : _keyTextPostionDown;
+            keyText.transform.localPosition = spriteAnimator.spriteRenderer.sprite.name.Contains("up") ? _keyTextPositionUp : _keyTextPositionDown;
         }
     }
 
