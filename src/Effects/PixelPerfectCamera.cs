@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class PixelPerfectCamera : MonoBehaviour {
 
 	public const int PIXELS_FOR_UNIT = 20;
-	public const float UNITS_FOR_PIXEL = 1f/(float)PIXELS_FOR_UNIT;
+	public const float UNITS_FOR_PIXEL = 1f/PIXELS_FOR_UNIT;
 
 	const float BACKGROUND_SPRITE_PIXELS_IN_ONE_UNITY_UNIT = 20f; 
 	const float COS_30 = 0.5f;
@@ -40,8 +40,8 @@ public class PixelPerfectCamera : MonoBehaviour {
 
 	void Awake () {
 		RenderTexture renderTexture = ppCamera.targetTexture;
-		float width = (float)renderTexture.width;
-		float height = (float)renderTexture.height;
+		float width = renderTexture.width;
+		float height = renderTexture.height;
 		
 		float zoom = 1.0f;
 		
@@ -129,7 +129,7 @@ public class PixelPerfectCamera : MonoBehaviour {
 			finalPos += target.position;
 		}
 		
-		finalPos /= (float)targets.Count;
+		finalPos /= targets.Count;
 		finalPos.y = transform.position.y;
 		finalPos.z -= 8.23f;
 		

@@ -68,14 +68,14 @@ public class Item : MonoBehaviour {
 			if(sprite != null && sprite.sortingLayerName != "Character")
 				sprite.sortingLayerName = "Character";
 			
-			Vector3 offset = (Vector3)grabberCharacter.view.GetTrackPosition(freeHandID);
+			Vector3 offset = grabberCharacter.view.GetTrackPosition(freeHandID);
 			int trackSort = grabberCharacter.view.GetTrackSort(freeHandID);
 
 			offset.z -= trackSort * 5;
 			offset.y += trackSort * 2.5f;
 
 			transform.parent = grabberCharacter.view.sprite.transform;
-			transform.localPosition = offset / 20f;
+			transform.localPosition = offset / PixelPerfectCamera.PIXELS_FOR_UNIT;
 			transform.localRotation = Quaternion.Euler(0, 0, grabberCharacter.view.GetTrackAngle(freeHandID) + 180);
 			transform.localScale = Vector3.one;
 		}

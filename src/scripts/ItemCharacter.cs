@@ -14,7 +14,7 @@ public class ItemCharacter : Item {
 
 			Transform shadowTr = victim.view.sprite.transform.FindChild("blobshadow");
 			if(shadowTr != null)
-				((SpriteRenderer)shadowTr.GetComponent<SpriteRenderer>()).enabled = false;
+				shadowTr.GetComponent<SpriteRenderer>().enabled = false;
 		}
 	}
 
@@ -41,7 +41,7 @@ public class ItemCharacter : Item {
 		
 		Transform shadowTr = victim.view.sprite.transform.FindChild("blobshadow");
 		if(shadowTr != null)
-			((SpriteRenderer)shadowTr.GetComponent<SpriteRenderer>()).enabled = true;
+			shadowTr.GetComponent<SpriteRenderer>().enabled = true;
 	}
 
 	override public bool OnHitCharacter(Character otherCharacter){ 

@@ -12,7 +12,7 @@ public class PlayerInputManager : MonoBehaviour {
 
 
 		go = new GameObject("[->]" + typeof(T).ToString());
-		T tObject = (T)go.AddComponent<T>();
+		T tObject = go.AddComponent<T>();
 
 		return tObject;
 	}

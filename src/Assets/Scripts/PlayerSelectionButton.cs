@@ -77,9 +77,9 @@ public class PlayerSelectionButton : MonoBehaviour
         if (type == avoidThis)
             type += sign;
 
-        if ((int)type > 4)
+        if (type > Game.INPUTTYPE.CPU)
             type = Game.INPUTTYPE.KEYBOARD1;
-        if ((int)type < 0)
+        if (type < Game.INPUTTYPE.KEYBOARD1)
             type = Game.INPUTTYPE.CPU;
 
         if (type == avoidThis)

@@ -32,11 +32,11 @@ public class PlayerInputManager_GamePadXB2 : PlayerInputManager {
 	}
 	
 	public override bool IsAttack1ButtonDown(){
-		return Input.GetButtonDown("XBOX2_A");;
+		return Input.GetButtonDown("XBOX2_A");
 	}
 	
 	public override bool IsParryButtonDown(){
-		return Input.GetButtonDown("XBOX2_B");;
+		return Input.GetButtonDown("XBOX2_B");
 	}
 	
 	public override bool IsParryButtonUp(){

@@ -70,10 +70,6 @@ public class AITask_TargetNextObjective : AITask
                 _path = new NavMeshPath();
             NavMesh.CalculatePath(myCharacter.transform.position, targetSlotPos, NavMesh.AllAreas, _path);
             
-            float oDirecao;
-            oDirecao = controller.lookDirection.x;
-
-
             if (_path.corners.Length > 1)
             {
                 controller.moveDirection = (_path.corners[1] - myCharacter.transform.position).normalized; 
@@ -116,10 +112,6 @@ public class AITask_TargetNextObjective : AITask
             if (_path == null)
                 _path = new NavMeshPath();
             NavMesh.CalculatePath(myCharacter.transform.position, targetCharacterPos, NavMesh.AllAreas, _path);
-
-            float oDirecao;
-            oDirecao = controller.lookDirection.x;
-
 
             if (_path.corners.Length > 1)
             {

@@ -69,11 +69,10 @@ public class GUIGame_PlayerStats : MonoBehaviour {
         {
             if (character.controller is CharacterCommander_CPU)
             {
-                CharacterCommander_CPU controller = (CharacterCommander_CPU)character.controller;
-                AttackInstance ai = controller.currentAttack;
+                AttackInstance attack = character.controller.currentAttack;
                 character.ChangeController<CharacterCommander_Player>();
                 character.ChangeInputManager<PlayerInputManager_Keyboard2>();
-                character.controller.currentAttack = ai;
+                character.controller.currentAttack = attack;
             }
             else
             {

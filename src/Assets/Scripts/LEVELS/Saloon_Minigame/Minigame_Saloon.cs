@@ -45,7 +45,7 @@ public class Minigame_Saloon : Minigame {
         fakeAttackDef = new AttackDefinition();
         fakeAttackDef.damage = 2000;
         fakeAttack = new HitEventArgs(fakeAttackDef, HitResult.HIT);
-        Invoke("RandomTalk", (float)Random.Range(0,3));
+        Invoke("RandomTalk", Random.Range(0,3));
     }
 
     public override void BudInputEvent(InputEvent e) {
@@ -117,7 +117,7 @@ public class Minigame_Saloon : Minigame {
         {
             Dialogueview.Instance.Speech(finestre[r2], enemyPhrases[Random.Range(0, enemyPhrases.Length)], 0);
         }
-        Invoke("RandomTalk", (float)Random.Range(0, 3));
+        Invoke("RandomTalk", Random.Range(0, 3));
 
     }
 

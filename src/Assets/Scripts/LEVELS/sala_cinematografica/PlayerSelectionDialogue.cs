@@ -116,7 +116,7 @@ public class PlayerSelectionDialogue : MonoBehaviour
             
             if(myStoryIndex == myStories[myStoriesIndex].Length){
                 myStoryIndex = 0;
-                myStoriesIndex = Random.Range(0,2);                
+                myStoriesIndex = Random.Range(0,myStories.Length);                
                 StopHim();
                 yield return new WaitForSeconds(Random.Range(2f, 6f));
             }

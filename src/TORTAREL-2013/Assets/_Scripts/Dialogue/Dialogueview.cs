@@ -213,7 +213,7 @@ public class Dialogueview : MonoBehaviour {
 
         currentSentence = s.ID;
        
-        idBubble = ((Random.Range(0,3)));
+        idBubble = Random.Range(0,3);
         currentChar = GameObject.Find(s.character);
 
         _timer = 0;
