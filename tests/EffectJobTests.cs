@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// Jobs 23 to 25: sound, pixel effects, the webcam overlay.
+// Sound, pixel effects, the webcam overlay.
 public class EffectJobTests
 {
     [Fact]

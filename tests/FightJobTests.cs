@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// Jobs 6 to 12: moving, attacking, parrying, Bambino's rage, food, weapons, grabbing and throwing.
+// Moving, attacking, parrying, Bambino's rage, food, weapons, grabbing and throwing.
 public class FightJobTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// Jobs 13 to 22: the partner, the enemies, joining in, triggers, dialogue, pause, saloon, boss, tutorials, camera.
+// The partner, the enemies, joining in, triggers, dialogue, pause, saloon, boss, tutorials, camera.
 public class LevelJobTests
 {
     [Fact]

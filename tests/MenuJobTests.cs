@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-// Jobs 1 to 5: the menus, the player selection and its cinema, and the level's start.
+// The menus, the player selection and its cinema, and the level's start.
 public class MenuJobTests
 {
     [Fact]
