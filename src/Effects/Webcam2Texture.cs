@@ -19,6 +19,13 @@ public class Webcam2Texture : MonoBehaviour
 
 	}
 
+	void OnDestroy ()
+	{
+		if (webcamTexture != null) {
+			webcamTexture.Stop ();
+		}
+	}
+
 	public RenderTexture rt;
 	Texture2D tx;
 	Color[,] _lastSample;

@@ -129,6 +129,8 @@ namespace UnityEngine
             isPlaying = true;
             Host.Print("webcam " + devices[0].name + " plays");
         }
+
+        public void Stop() { isPlaying = false; }
     }
 
     public class TextMesh : Component
