@@ -25,7 +25,7 @@ public class SpriteSnapper : MonoBehaviour {
 			if(ss == null){
 				ss = go.AddComponent<SpriteSnapper>();
 			}
-			if(sr.sprite.texture.width % 2 == 1){
+			if(sr.sprite != null && sr.sprite.texture.width % 2 == 1){
 				ss.addHalfX = true;
 			}
 		}

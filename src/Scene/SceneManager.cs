@@ -150,7 +150,7 @@ public class SceneTrigger : MonoBehaviour {
 		rigidBody.isKinematic = true;
 		Collider collider = gameObject.GetComponent<Collider>();
 		if(!collider){
-			collider = gameObject.AddComponent<Collider>();
+			collider = gameObject.AddComponent<BoxCollider>();
 		}
 		collider.isTrigger = true;
 		_timeElapsed =0f;
@@ -256,7 +256,7 @@ public class SceneTrigger : MonoBehaviour {
 				
 				if (activateNextObjectiveOnEnter) {
 					pointToObjective ();
-					activateNextObjectiveOnEnable = true;
+					activateNextObjectiveOnEnter = false;
 				}
 				
 				if (activateEnemiesOnEnter) {

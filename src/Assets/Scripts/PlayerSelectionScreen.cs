@@ -12,13 +12,13 @@ public class PlayerSelectionScreen : MonoBehaviour
     void Awake()
     {
         Game.instance.UpdateCharacterLists();
+        player1Button.type = Game.instance.player1InputType;
+        player2Button.type = Game.instance.player2InputType;
     }
 
     void Start()
     {
         Time.timeScale = 1;
-        player1Button.type = Game.instance.player1InputType;
-        player2Button.type = Game.instance.player2InputType;
     }
 
     void Update()

@@ -88,6 +88,8 @@ public class StateMachine : CharacterComponent
 
     void Start()
     {
+        if (StatesMap != null)
+            return;
         this.InitStatesMap();
         this.InitEvents();
         this.SetState(CharacterStateType.IDLE);

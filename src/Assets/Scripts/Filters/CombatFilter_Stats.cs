@@ -61,5 +61,6 @@ public class CombatFilter_Stats : CombatFilter_Base
         myCharacter.stats.agility -= agility;
 
         statsApplied = false;
+        Destroy(this);
     }
 }

@@ -89,7 +89,7 @@ public class AITask_TargetNextObjective : AITask
 
             if (controller.character.view.animator.IsPlaying("Walk"))
             {
-                controller.character.view.animator.IsPlaying("Idle");
+                controller.character.view.animator.Play("Idle", true);
             }
 
             return true;
@@ -132,7 +132,7 @@ public class AITask_TargetNextObjective : AITask
 
             if (controller.character.view.animator.IsPlaying("Walk"))
             {
-                controller.character.view.animator.IsPlaying("Idle");
+                controller.character.view.animator.Play("Idle", true);
             }
 
             return true;

@@ -56,10 +56,10 @@ public class GUIGame_PlayerStats : MonoBehaviour {
             cpu = character.controller is CharacterCommander_CPU;
             alreadySelectedController = true;
         }
+        float previousHP = HealthAsPercentage;
         health = character.stats.health;
         currentInput.text = character.controller.ToString();
 
-        float previousHP = HealthAsPercentage;
         if (healthBar != null)
         {
             healthBar.AnimateHealthChange(previousHP, HealthAsPercentage);

@@ -308,7 +308,7 @@ public class Dialogueview : MonoBehaviour {
     }
     private int LineCount(string str)
     {
-        int count = 0;
+        int count = 1;
         
         foreach (char nextLetter in str)
         {
